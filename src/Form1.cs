@@ -327,7 +327,7 @@ namespace slideshow_0_4
 			
 			//This is the directory path
 			directoryName = d.FullName.ToString();
-			n = directoryName.LastIndexOf("\\");
+			n = directoryName.LastIndexOf(Path.DirectorySeparatorChar);
 			directoryParent = directoryName.Substring(0, n);
 			
 			Console.WriteLine("directoryName = " + directoryName);
@@ -529,11 +529,11 @@ namespace slideshow_0_4
 				string dirPath, sourcePath, destPath;
 				// The _Delete folder sits beside the image folder, not inside it, so moved files
 				// never reappear in fileList.
-				dirPath = directoryParent + "\\" + "_Delete";  //New directory
+				dirPath = directoryParent + Path.DirectorySeparatorChar + "_Delete";  //New directory
 				if(!Directory.Exists(dirPath))                       // if directory does not exist, create it
 					Directory.CreateDirectory(dirPath);
 				
-				destPath = dirPath + "\\"  + Path.GetFileName(currentFile);  //destination path for the file
+				destPath = dirPath + Path.DirectorySeparatorChar  + Path.GetFileName(currentFile);  //destination path for the file
 				sourcePath = currentFile;     //original, current path
 				
 				
@@ -579,11 +579,11 @@ namespace slideshow_0_4
 			try
 			{
 				string dirPath, sourcePath, destPath;
-				dirPath = directoryParent + "\\" + "_Copy";  //New directory
+				dirPath = directoryParent + Path.DirectorySeparatorChar + "_Copy";  //New directory
 				if(!Directory.Exists(dirPath))                       // if directory does not exist, create it
 					Directory.CreateDirectory(dirPath);
 				
-				destPath = dirPath + "\\"  + Path.GetFileName(currentFile);  //destination path for the file
+				destPath = dirPath + Path.DirectorySeparatorChar  + Path.GetFileName(currentFile);  //destination path for the file
 				sourcePath = currentFile;     //original, current path
 				
 				// A copy replaces any earlier copy with the same name in _Copy.
