@@ -692,11 +692,6 @@ namespace slideshow_0_4
 		{
 			System.Drawing.Image image;
 			string sfile;
-			System.Drawing.Imaging.Encoder enc =
-				System.Drawing.Imaging.Encoder.Transformation;
-			System.Drawing.Imaging.EncoderParameters encparms =
-				new System.Drawing.Imaging.EncoderParameters(1);
-			System.Drawing.Imaging.EncoderParameter encparm;
 			System.Drawing.Imaging.ImageCodecInfo codec =
 				GetEncoderInfo("image/jpeg");
 						
@@ -708,13 +703,12 @@ namespace slideshow_0_4
 			// takes the original name.
 			sfile = currentFile + ".temp";
 			
-			// The JPEG encoder's Transformation parameter turns the image 90 degrees clockwise;
-			// TransformRotate270 is used for a left turn.
-			encparm = new System.Drawing.Imaging.EncoderParameter (enc, (long)System.Drawing.Imaging.EncoderValue.TransformRotate90);
-			encparms.Param[0] = encparm;
+			// The loaded image is turned 90 degrees clockwise before it is saved with the JPEG
+			// codec; Rotate270FlipNone is used for a left turn.
+			image.RotateFlip(RotateFlipType.Rotate90FlipNone);
 						
 			// save file
-			image.Save(sfile, codec, encparms);
+			image.Save(sfile, codec, null);
 			
 			// cleanup
 			image.Dispose();
@@ -730,11 +724,6 @@ namespace slideshow_0_4
 		{
 			System.Drawing.Image image;
 			string sfile;
-			System.Drawing.Imaging.Encoder enc =
-				System.Drawing.Imaging.Encoder.Transformation;
-			System.Drawing.Imaging.EncoderParameters encparms =
-				new System.Drawing.Imaging.EncoderParameters(1);
-			System.Drawing.Imaging.EncoderParameter encparm;
 			System.Drawing.Imaging.ImageCodecInfo codec =
 				GetEncoderInfo("image/jpeg");
 						
@@ -743,10 +732,9 @@ namespace slideshow_0_4
 						
 			sfile = currentFile + ".temp";
 			
-			encparm = new System.Drawing.Imaging.EncoderParameter (enc, (long)System.Drawing.Imaging.EncoderValue.TransformRotate270);
-			encparms.Param[0] = encparm;
+			image.RotateFlip(RotateFlipType.Rotate270FlipNone);
 			// save file
-			image.Save(sfile, codec, encparms);
+			image.Save(sfile, codec, null);
 			
 			// cleanup
 			image.Dispose();

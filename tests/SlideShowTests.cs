@@ -221,5 +221,52 @@ namespace slideshow_0_4.Tests
 			form.Quit();
 			Assert.False(form.Controls.Contains(Get<Button>(form, "button")));
 		}
+
+		static Bitmap Load(string path)
+		{
+			return new Bitmap(new MemoryStream(File.ReadAllBytes(path)));
+		}
+
+		static bool Marked(Bitmap image, int x, int y)
+		{
+			return image.GetPixel(x, y).B > image.GetPixel(x, y).R;
+		}
+
+		[Fact]
+		public void RotateRightAndLeftTurnTheJpegOnDisk()
+		{
+			string a = Image("a.jpg", 80, 40);
+			Form1 form = MakeForm(a);
+
+			form.RotateRight();
+			Bitmap right = Load(a);
+			Assert.Equal(new Size(40, 80), right.Size);
+			Assert.True(Marked(right, 35, 5) && !Marked(right, 5, 5));
+
+			form.RotateLeft();
+			form.RotateLeft();
+			Bitmap left = Load(a);
+			Assert.Equal(new Size(40, 80), left.Size);
+			Assert.True(Marked(left, 5, 75) && !Marked(left, 5, 5));
+		}
+
+		[Fact]
+		public void AutoRotateTurnsOnlyALandscapeJpegTaggedToTurn()
+		{
+			string tagged = Path.Combine(pics, "a.jpg");
+			File.Copy(ExifJpeg, tagged);
+			string untagged = Image("b.jpg", 80, 40);
+			Form1 form = MakeForm(tagged);
+			form.ToggleRotate();
+
+			Paint(form);
+			Assert.Equal(new Size(12, 16), Load(tagged).Size);
+			Paint(form);
+			Assert.Equal(new Size(12, 16), Load(tagged).Size);
+
+			form.Next();
+			Paint(form);
+			Assert.Equal(new Size(80, 40), Load(untagged).Size);
+		}
 	}
 }
