@@ -6,7 +6,6 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
-using slideshow_0_4;
 using Xunit;
 
 namespace slideshow_0_4.Tests
