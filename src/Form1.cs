@@ -46,7 +46,9 @@ namespace slideshow_0_4
 
 			screenSize = Screen.PrimaryScreen.Bounds.Size;		
 
+			// No autoscaling, so the client size stays the size of the screen.
 			AutoScaleBaseSize = new Size(0, 0); 
+			AutoScaleMode = AutoScaleMode.None;
 			ClientSize = new Size(screenSize.Width, screenSize.Height);
 			Name = "Slide Show";
 
