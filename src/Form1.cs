@@ -285,25 +285,27 @@ namespace slideshow_0_4
 					//Check for height
 					if(h1 > screenSize.Height - 40)
 					{
-						FooterBrush = new SolidBrush(Color.White);
+						FooterBrush.Color = Color.White;
 					}
 				}
 
 				//Apply Footer text based on position determined by proportion
+				Font FooterFont = new Font("Arial", 22);
 				if (h1 > (screenSize.Height - 40))
 				{
-				    g.DrawString(Footer, new Font("Arial", 22), FooterBrush, FooterPosition);
+				    g.DrawString(Footer, FooterFont, FooterBrush, FooterPosition);
 				}
 				else
 				{
-					g.DrawString(Footer, new Font("Arial", 22), FooterBrush, FooterPosition);
+					g.DrawString(Footer, FooterFont, FooterBrush, FooterPosition);
 				}
+				FooterFont.Dispose();
+				FooterBrush.Dispose();
 
 				exif.MyDispose();
 
 			}
 
-			g.Dispose();
 			img1.Dispose();
 
 
@@ -500,8 +502,8 @@ namespace slideshow_0_4
 		public void Advance(int x)
 		{
 			// Jumps to the x-th image counted back from the end. Example: with 20 files and x = 5,
-			// pointer becomes 15.
-			pointer = fileList.Count -x;
+			// pointer becomes 15. With fewer than x files it goes to the first image.
+			pointer = Math.Max(fileList.Count -x, 0);
 			Invalidate();
 		}
 
@@ -511,6 +513,7 @@ namespace slideshow_0_4
 			footerFlag = false;
 		  else
 			footerFlag = true;
+		  checkToggleFooter.Checked = footerFlag;
 		  Invalidate();
 		}
 		
@@ -520,6 +523,7 @@ namespace slideshow_0_4
 			rotateFlag = false;
 		  else
 			rotateFlag = true;
+		  checkToggleRotate.Checked = rotateFlag;
 		  Invalidate();
 		}
 		
@@ -538,10 +542,19 @@ namespace slideshow_0_4
 				destPath = dirPath + Path.DirectorySeparatorChar  + Path.GetFileName(currentFile);  //destination path for the file
 				sourcePath = currentFile;     //original, current path
 				
+				// An existing file with the same name in _Delete is replaced.
+				if (File.Exists(destPath))                       //If file already exists at destination, delete it.
+					File.Delete(destPath);
 				
-				// The entry is removed from the list before the file is moved. The pointer keeps
-				// its index, so the following image takes its place; when the last image goes, the
-				// pointer steps back one. Removing the only image exits before any move happens.
+				//Print and move
+				
+				Console.WriteLine("***Move from = " + sourcePath + " to = " + destPath);
+				File.Move(sourcePath, destPath);
+				
+				// The entry is removed from the list after the file is moved, so a failed move
+				// leaves it in the show. The pointer keeps its index, so the following image takes
+				// its place; when the last image goes, the pointer steps back one. Removing the
+				// only image exits.
 				if (pointer < fileList.Count - 1)
 				{
 					fileList.RemoveAt(pointer);
@@ -555,18 +568,7 @@ namespace slideshow_0_4
 				if (fileList.Count == 0)
 					System.Environment.Exit(-1);
 				
-				// Invalidate only queues a repaint, so currentFile still names the image being
-				// removed when the move below runs.
 				Invalidate();
-				
-				// An existing file with the same name in _Delete is replaced.
-				if (File.Exists(destPath))                       //If file already exists at destination, delete it.
-					File.Delete(destPath);
-				
-				//Print and move
-				
-				Console.WriteLine("***Move from = " + sourcePath + " to = " + destPath);
-				File.Move(sourcePath, destPath);
 
 			}
 			catch (Exception e)
@@ -664,6 +666,7 @@ namespace slideshow_0_4
 					text += "   ImageUniqueID: " + exif.GetImageUniqueID() + "\n";
 				
 				text +=	"   Filename: " + filename + "\n";
+				exif.MyDispose();
 				
 				button = new Button();
 				
@@ -699,6 +702,12 @@ namespace slideshow_0_4
 						
 			//open file
 			image = Image.FromFile(currentFile);
+			// Only a JPEG is turned; any other format is left as it is.
+			if (!image.RawFormat.Equals(ImageFormat.Jpeg))
+			{
+				image.Dispose();
+				return;
+			}
 						
 			// The rotated JPEG is first written to a side file. The original is disposed before it
 			// is deleted, because Image.FromFile keeps the file locked, and the side file then
@@ -731,6 +740,12 @@ namespace slideshow_0_4
 						
 			//open file
 			image = Image.FromFile(currentFile);
+			// Only a JPEG is turned; any other format is left as it is.
+			if (!image.RawFormat.Equals(ImageFormat.Jpeg))
+			{
+				image.Dispose();
+				return;
+			}
 						
 			sfile = currentFile + ".temp";
 			
@@ -847,23 +862,12 @@ namespace slideshow_0_4
 			//Footer
 			if (name == "Toggle Footer \t        F1")
 			{ 
-				// The check marks are switched here by hand to follow footerFlag and rotateFlag.
-				if (!checkToggleFooter.Checked)
-					checkToggleFooter.Checked=true;
-				else
-					checkToggleFooter.Checked=false;
-				
 				ToggleFooter();
 			}
 
 			//Autorotate
 			if (name == "Toggle Autorotate \t        F2")
 			{ 
-				if (!checkToggleRotate.Checked)
-					checkToggleRotate.Checked=true;
-				else
-					checkToggleRotate.Checked=false;
-				
 				ToggleRotate();
 			}
 			

@@ -53,6 +53,7 @@ namespace slideshow_0_4.Tests
 			ArrayList files = form.GetFileList(first);
 			Set(form, "fileList", files);
 			Set(form, "pointer", files.IndexOf(first));
+			form.AddMenu();
 			return form;
 		}
 
@@ -145,6 +146,9 @@ namespace slideshow_0_4.Tests
 			Assert.Equal(0, Get<int>(form, "pointer"));
 			form.Advance(5);
 			Assert.Equal(1, Get<int>(form, "pointer"));
+			Get<ArrayList>(form, "fileList").RemoveRange(0, 3);
+			form.Advance(5);
+			Assert.Equal(0, Get<int>(form, "pointer"));
 		}
 
 		[Fact]
@@ -234,7 +238,7 @@ namespace slideshow_0_4.Tests
 		[Fact]
 		public void RotateRightAndLeftTurnTheJpegOnDisk()
 		{
-			string a = Image("a.jpg", 80, 40);
+			string a = Image("a.jpg", 80, 40), png = Image("b.png", 80, 40);
 			Form1 form = MakeForm(a);
 
 			form.RotateRight();
@@ -247,6 +251,13 @@ namespace slideshow_0_4.Tests
 			Bitmap left = Load(a);
 			Assert.Equal(new Size(40, 80), left.Size);
 			Assert.True(Marked(left, 5, 75) && !Marked(left, 5, 5));
+
+			byte[] before = File.ReadAllBytes(png);
+			form.Next();
+			Paint(form);
+			form.RotateRight();
+			form.RotateLeft();
+			Assert.Equal(before, File.ReadAllBytes(png));
 		}
 
 		[Fact]
