@@ -170,14 +170,14 @@ namespace slideshow_0_4
 				if (img1.Width > screenSize.Width)
 				{
 					h1 = (int)((h / w) * screenSize.Width);
-					w1 = (int)screenSize.Width;
+					w1 = screenSize.Width;
 				}
 
 
 				if (h1 > screenSize.Height)
 				{
 					w1 = (int)((w / h) * screenSize.Height);
-					h1 = (int)screenSize.Height;
+					h1 = screenSize.Height;
 				}
 			}	
 			
@@ -192,11 +192,11 @@ namespace slideshow_0_4
 			// above, x = 960 - 720 = 240 and y = 0.
 			if (w1 < screenSize.Width)
 			{
-				x = ((int)screenSize.Width/2) - (w1/2);
+				x = (screenSize.Width/2) - (w1/2);
 			}
 			if (h1 < screenSize.Height)
 			{
-				y = ((int)screenSize.Height/2) - (h1/2);
+				y = (screenSize.Height/2) - (h1/2);
 			}
 			
 			//set actual rectangle size
@@ -244,7 +244,7 @@ namespace slideshow_0_4
 				// more than 300 px of the screen width is left free. In that case the data is
 				// stacked in the side margin, one value per line, starting 205 px above the
 				// bottom.
-				if (((float)h1 / (float)w1 > 0.90) && screenSize.Width - w1 >300)
+				if (((float)h1 / w1 > 0.90) && screenSize.Width - w1 >300)
 				{ //portrait
 					if (fstop != "")
 						Footer += "F" + fstop + "\n";               //fstop data
@@ -330,7 +330,7 @@ namespace slideshow_0_4
 			DirectoryInfo d = Directory.GetParent(source);
 			
 			//This is the directory path
-			directoryName = d.FullName.ToString();
+			directoryName = d.FullName;
 			n = directoryName.LastIndexOf(Path.DirectorySeparatorChar);
 			directoryParent = directoryName.Substring(0, n);
 			
@@ -340,7 +340,7 @@ namespace slideshow_0_4
 
 			foreach(FileInfo fi in list)
 			{
-				fileExtension = fi.Extension.ToString().ToLower();
+				fileExtension = fi.Extension.ToLower();
 				if (fileExtension ==".jpg"|| fileExtension ==".jpeg"|| fileExtension ==".gif" || 
 					fileExtension ==".png"|| fileExtension ==".tif"|| fileExtension ==".tiff"|| fileExtension ==".bmp")
 				{
