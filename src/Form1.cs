@@ -124,21 +124,21 @@ namespace slideshow_0_4
 				h1 = img3.Height;   //Image file height is in PIXELS
 				
 				exif = new ExifReader(currentFile);
-				String orientationx;
-				orientationx = exif.GetOrientation();
+				String orientation;
+				orientation = exif.GetOrientation();
 				Console.WriteLine("Orientation: " + exif.GetOrientation());
 				exif.MyDispose();
 				img3.Dispose();
 				 
 
 				//Rotate Right
-				if (w1 > h1 && orientationx == "Rotate Right")
+				if (w1 > h1 && orientation == "Rotate Right")
 				{
 					RotateRight();
 				}
 				
                 //Rotate Left
-				if (w1 > h1 && orientationx == "Rotate Left")
+				if (w1 > h1 && orientation == "Rotate Left")
 				{
 					RotateLeft();
 				}
