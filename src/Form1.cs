@@ -291,14 +291,7 @@ namespace slideshow_0_4
 
 				//Apply Footer text based on position determined by proportion
 				Font FooterFont = new Font("Arial", 22);
-				if (h1 > (screenSize.Height - 40))
-				{
-				    g.DrawString(Footer, FooterFont, FooterBrush, FooterPosition);
-				}
-				else
-				{
-					g.DrawString(Footer, FooterFont, FooterBrush, FooterPosition);
-				}
+				g.DrawString(Footer, FooterFont, FooterBrush, FooterPosition);
 				FooterFont.Dispose();
 				FooterBrush.Dispose();
 
